@@ -1,0 +1,16 @@
+namespace AnimationOrTween
+{
+	/// <summary>
+	/// Which direction to play the animation.
+	/// </summary>
+
+	public enum Direction
+	{
+		/// <summary>
+		/// Reverse and Forward have opposite signs, with Toggle at zero between them.
+		/// </summary>
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+}
