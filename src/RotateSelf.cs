@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum RotAxis
-{
-    AxisX,
-    AxisY,
-    AxisZ,
-}
-
 public class RotateSelf : MonoBehaviour 
 {
     public RotAxis mRotAxis;
