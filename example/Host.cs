@@ -80,7 +80,7 @@ public static class Host
             target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
             UICamera.hoveredObject = null;
         }
-        else if (command == "drag" && words.Length == 2 && Number(words[1], out number))
+        else if (command == "drag" && words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
         {
             const int steps = 10;
             for (int i = 0; i <= steps; i++)

@@ -61,7 +61,7 @@ public class EndPanel : MonoBehaviour
         }
 
         SDKManager.Instance.SendLeaderboard(
-            "YOUR_LEADERBOARD_ID",
+            GPGSIds.leaderboard_total_leaderboard,
             GameManager.HighScore);
         highscoreLabel.text = "TOP " + GameManager.HighScore;
         //rate

@@ -114,6 +114,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
+        mBlackFade.GetComponent<BlackFade>().Fade();
         LoadData();
         InitGame(); 
     }
@@ -158,6 +159,7 @@ public class GameManager : MonoBehaviour
         InvokeRepeating("AddScore", 1f, 1f);
         SoundManager.Instance.gameMusic.SetActive(true);
         SoundManager.Instance.gameMusic.GetComponent<AudioSource>().Play();
+        SoundManager.Instance.PlaySoundByType(GameSoundType.TapTapStart);
     }
 
     public void UpdateCoin(int v)

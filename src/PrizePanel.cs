@@ -198,8 +198,8 @@ public class PrizePanel : MonoBehaviour
         // randCharacter becomes true only after RandPrize has completed a draw.
         if (randCharacter)
         {
-            GameManager.Instance.SaveData();
             GameManager.mCurrentCharId = randCharacterId;
+            GameManager.Instance.SaveData();
         }
         else
         {

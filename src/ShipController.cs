@@ -83,6 +83,7 @@ public class ShipController : MonoBehaviour {
 			if (rotRange < 1)
 				rotRange += Time.deltaTime;
 		}
+		mInputX = rotRange;
 		transform.position += transform.forward * mSpeed*Time.deltaTime;
 
 	}

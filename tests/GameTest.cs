@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -24,20 +26,61 @@ public abstract class GameTest : IDisposable
         Console.SetOut(output);
     }
 
+    /// <summary>The game's statics as a new process has them, taken before any game code runs.</summary>
+    static Dictionary<FieldInfo, object> pristine;
+
     /// <summary>A new start of the program on the same saved data: the game's statics start afresh.</summary>
     protected string Launch()
     {
-        foreach (Type type in typeof(GameManager).Assembly.GetTypes())
+        if (pristine == null)
         {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            pristine = new Dictionary<FieldInfo, object>();
+            foreach (Type type in typeof(GameManager).Assembly.GetTypes())
             {
-                if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+                RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!f.IsLiteral && !f.IsInitOnly) pristine[f] = f.GetValue(null);
+                }
             }
-            type.TypeInitializer?.Invoke(null, null);
         }
+        foreach (KeyValuePair<FieldInfo, object> field in pristine) field.Key.SetValue(null, field.Value);
         Engine.Reset();
         Host.Start();
         return Take();
+    }
+
+    protected static GameManager Game { get { return GameManager.Instance; } }
+
+    /// <summary>A launch past the daily gift, then a tap that starts a run.</summary>
+    protected string StartRun()
+    {
+        return Launch() + Play("click EveryDayPanel.ButtonClose", "tap");
+    }
+
+    /// <summary>Three shark hits, 3.1 s apart, as EnemyManager deals them; the end panel is up after.</summary>
+    protected string Die()
+    {
+        string printed = string.Empty;
+        for (int i = 0; i < 3; i++)
+        {
+            Game.mPlayer.HitToDeath();
+            printed += Play("wait 3.1");
+        }
+        Assert.True(Game.endPanel.gameObject.activeSelf);
+        return printed;
+    }
+
+    /// <summary>Waits a tenth of a second at a time until the condition holds, at most the given seconds.</summary>
+    protected string WaitUntil(Func<bool> condition, float seconds)
+    {
+        string printed = string.Empty;
+        for (float waited = 0; !condition(); waited += 0.1f)
+        {
+            Assert.True(waited < seconds, "waited " + seconds + " s in vain");
+            printed += Play("wait 0.1");
+        }
+        return printed;
     }
 
     protected string Play(params string[] commands)
