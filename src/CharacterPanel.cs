@@ -519,7 +519,11 @@ public class CharacterPanel : MonoBehaviour
         // Substring throw.
         string id = iapId.Substring(iapId.Length - 3, 3);
         GameManager.Instance.UnLockCharacterById(id);
-        ChangeUIState();
+        // The lists are made in Awake, which has not run while the panel was never opened.
+        if (players != null)
+        {
+            ChangeUIState();
+        }
     }
     /// <summary>
     /// 更新角色购买价格

@@ -34,22 +34,32 @@ public class EveryPlayPanel : MonoBehaviour
 
     private void ButtonEPRecordStartStop()
     {
+        if (SDKManager.Instance.EP_IsRecording())
+        {
+            SDKManager.Instance.EP_StopRecord();
+            hasRecord = true;
+        }
+        else
+        {
+            SDKManager.Instance.EP_StartRecord();
+        }
+        isRecord = SDKManager.Instance.EP_IsRecording();
         record.spriteName = (isRecord) ? "ButtonIcons_36" : "ButtonIcons_35";
         buttonRecordShare.SetActive(hasRecord);
     }
 
     private void ButtonEPEverplayFeed()
     {
-
+        SDKManager.Instance.EP_ShowMainPage();
     }
 
     private void ButtonEPFace()
     {
-
+        SDKManager.Instance.EP_OpenFaceCamera();
     }
 
     private void ButtonEPShare()
     {
-
+        SDKManager.Instance.EP_ShowSharingModal();
     }
 }

@@ -66,10 +66,12 @@ public class SettingPanel : MonoBehaviour
     /// </summary>
     private void ButtonRestore()
     {
+        SDKManager.Instance.ResortProduct();
     }
 
     private void ButtonMail()
     {
+        SDKManager.Instance.sendHelpToEmail();
     }
 
     private void ButtonClose()

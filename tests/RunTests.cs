@@ -8,6 +8,12 @@ public class RunTests : GameTest
 {
     static ShipController Ship { get { return Game.mPlayer; } }
 
+    /// <summary>Sharks surface dead ahead, so each one reaches a ship that sails straight on.</summary>
+    static void SharksHeadOn()
+    {
+        EnemyManager.Instance.createAngle = 0;
+    }
+
     [Fact]
     public void ASteeringKeyStartsARunWithThreeLivesSharksAndCoins()
     {
@@ -73,7 +79,8 @@ public class RunTests : GameTest
     public void SharksTakeOneLifeAHitThenBlinkThenTheLastLifeEndsTheRun()
     {
         StartRun();
-        string printed = WaitUntil(() => Ship.life < 3, 80);
+        SharksHeadOn();
+        string printed = WaitUntil(() => Ship.life < 3, 10);
         // The shark that hit is gone; no new one comes to spoil the count of lives below.
         Assert.All(GameObject.FindGameObjectsWithTag("Enemy"), shark => Assert.True(Vector3.Distance(shark.transform.position, Ship.transform.position) > 1.5f));
         EnemyManager.Instance.StopCreateEnemy();
@@ -108,7 +115,8 @@ public class RunTests : GameTest
     public void ReviveBringsThreeLivesBackOnceOnly()
     {
         StartRun();
-        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 200);
+        SharksHeadOn();
+        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 25);
         Assert.True(GameManager.Score > 20);
         string printed = Play("click RevivePanel.BtnRevive", "show");
         Assert.Contains("sdk: video ad played to the end", printed);
@@ -121,19 +129,21 @@ public class RunTests : GameTest
         Play("wait 1");
         Assert.True(Ship.transform.position.z > revived.z);
 
-        WaitUntil(() => !Assert.IsType<bool>(Game.revivePanel.gameObject.activeSelf) && Game.endPanel.gameObject.activeSelf, 200);
+        WaitUntil(() => !Assert.IsType<bool>(Game.revivePanel.gameObject.activeSelf) && Game.endPanel.gameObject.activeSelf, 25);
     }
 
     [Fact]
     public void CancellingOrLettingTheReviveRunOutEndsTheRun()
     {
         StartRun();
-        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 200);
+        SharksHeadOn();
+        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 25);
         Play("click RevivePanel.ReviceCancel", "wait 0.4");
         Assert.True(Game.endPanel.gameObject.activeSelf);
 
         Play("click EndPanel.BtnGameReplay", "tap");
-        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 200);
+        SharksHeadOn();
+        WaitUntil(() => Game.revivePanel.gameObject.activeSelf, 25);
         Play("wait 4");
         Assert.InRange(Game.revivePanel.reviveSlider.sliderValue, 0.05f, 0.35f);
         Assert.False(Game.endPanel.gameObject.activeSelf);
