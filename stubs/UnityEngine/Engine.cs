@@ -287,7 +287,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.owner == (object)owner && i.method == method);
         }
 
         static void RunInvokes()
@@ -349,9 +349,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1;
         public static float deltaTime { get { return Engine.FrameTime * timeScale; } }
-        public static float time { get { return (float)Engine.time; } }
         public static float realtimeSinceStartup { get { return (float)Engine.realTime; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Application
@@ -400,7 +398,7 @@ namespace UnityEngine
         public static void Log(object message) { Console.WriteLine(message); }
     }
 
-    public enum KeyCode { None, A, D, S, W, Space, Escape, Return, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum KeyCode { A, D, LeftArrow, RightArrow }
 
     /// <summary>The player's input as the host sets it before each frame.</summary>
     public static class Input
