@@ -95,8 +95,6 @@ public static class Host
         {
             Console.WriteLine("unknown command: " + line.Trim());
         }
-        // A level that a command started loading is finished, as the player waits for it.
-        while (Application.isLoadingLevel) Engine.Step();
         return true;
     }
 
@@ -105,6 +103,7 @@ public static class Host
         return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) && number >= 0;
     }
 
+    /// <summary>Runs frames; a level that they started loading is finished, as the player waits for it.</summary>
     static void Frames(int count)
     {
         for (int i = 0; i < count; i++) Engine.Step();
