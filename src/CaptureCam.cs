@@ -69,7 +69,11 @@ public class CaptureCam : MonoBehaviour {
         
         captureWidth = Screen.width;
         captureHeight = Screen.height;
-        // A new render texture is made on every call; the previous one is not released here.
+        // A new render texture is made on every call; the previous one is released first.
+        if (rt != null)
+        {
+            Destroy(rt);
+        }
         rt = new RenderTexture(captureWidth, captureHeight, 24);
         cameraComponent.targetTexture = rt;
         // Renders one frame into rt right away; the camera goes back to the screen afterwards.
@@ -83,6 +87,12 @@ public class CaptureCam : MonoBehaviour {
         if (rt != null)
         {
             Texture2D t2d = new Texture2D(captureWidth, captureHeight, TextureFormat.RGB24, false);
+            // The texture shown for the last capture gives way to this one.
+            if (pola != null)
+            {
+                Destroy(pola);
+            }
+            pola = t2d;
             RenderTexture.active = rt;
 
             t2d.ReadPixels(new Rect(0, 0, captureWidth, captureHeight), 0, 0);
@@ -110,6 +120,12 @@ public class CaptureCam : MonoBehaviour {
         if (rt != null)
         {
             Texture2D t2d = new Texture2D(captureWidth, captureHeight, TextureFormat.RGB24, false);
+            // The texture shown for the last capture gives way to this one.
+            if (pola != null)
+            {
+                Destroy(pola);
+            }
+            pola = t2d;
             RenderTexture.active = rt;
 
             t2d.ReadPixels(new Rect(0, 0, captureWidth, captureHeight), 0, 0);

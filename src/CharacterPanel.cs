@@ -111,6 +111,9 @@ public class CharacterPanel : MonoBehaviour
                 players[i].gameObject.transform.localScale = Vector3.one * 0.6f;
             }
 
+            // Back to its place in the row, as Awake set it; a character centered at the last
+            // showing was pulled forward and held at x = 0.
+            players[i].gameObject.transform.localPosition = new Vector3(i * (charGap), 0, 0);
             charactersTran[i] = players[i].gameObject.transform;
         }
 

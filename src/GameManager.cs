@@ -371,7 +371,7 @@ public class GameManager : MonoBehaviour
         }
         if (DateTime.Compare(System.DateTime.Now, lastGiftDay) > 0)
         {
-            if (System.DateTime.Now.Day != lastGiftDay.Day)
+            if (System.DateTime.Now.Date != lastGiftDay.Date)
             {
                 //弹出每日奖励
                 everyDayPanel.Show();

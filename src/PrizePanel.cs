@@ -200,6 +200,9 @@ public class PrizePanel : MonoBehaviour
         {
             GameManager.mCurrentCharId = randCharacterId;
             GameManager.Instance.SaveData();
+            randCharacter = false;
+            gameObject.SetActive(false);
+            GameManager.Instance.endPanel.Show();
         }
         else
         {

@@ -134,7 +134,9 @@ public class PanelTests : GameTest
         Play("click PrizePanel.PlayButton");
         Assert.Equal(drawn.id, GameManager.mCurrentCharId);
         Assert.Equal(drawn.id, PlayerPrefs.GetString("CurrentCharId"));
-        Play("click PrizePanel.CloseButton");
+        Assert.False(Game.prizePanel.gameObject.activeSelf);
+        Assert.True(Game.endPanel.gameObject.activeSelf);
+        Play("click EndPanel.ButtonGacha", "click PrizePanel.CloseButton");
         Assert.True(Game.endPanel.gameObject.activeSelf);
         Play("click EndPanel.BtnGameReplay");
         Assert.Equal("Ship" + drawn.id + "(Clone)", Game.mPlayer.name);
@@ -177,8 +179,13 @@ public class PanelTests : GameTest
         printed = Play("click CharacterPanel.CharacterSel", "show");
         Assert.Contains("panel MenuPanel", printed);
         Assert.DoesNotContain("panel CharacterPanel", printed);
-        Play("click MenuPanel.BtnCharacter", "click CharacterPanel.ButtonClose");
+        Play("click MenuPanel.BtnCharacter", "drag -150", "wait 1", "click CharacterPanel.ButtonClose");
         Assert.True(Game.menuPanel.gameObject.activeSelf);
+        // Shown again, the character centered before is back in its place in the row.
+        Play("click MenuPanel.BtnCharacter", "wait 1");
+        Transform viking = Game.characterPanel.characterAnchor.GetComponentsInChildren<Transform>().Single(t => t.name == "Viking(Clone)");
+        Assert.Equal(new Vector3(1.6f, 0, 0), viking.localPosition);
+        Assert.Equal(0.6f, viking.localScale.x, 2);
     }
 
     [Fact]
@@ -333,5 +340,17 @@ public class PanelTests : GameTest
         byte[] png = File.ReadAllBytes(share);
         Assert.Equal(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, png.Take(8));
         Assert.Equal(new byte[] { 0, 0, 5, 0, 0, 0, 2, 208 }, png.Skip(16).Take(8));
+
+        // A second capture lets go of the first one's render texture and shown texture.
+        UITexture photo = new GameObject("photo").AddComponent<UITexture>();
+        Game.CaptureScreen(photo);
+        Play("wait 1.7");
+        System.Reflection.FieldInfo rt = typeof(CaptureCam).GetField("rt", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        UnityEngine.Object firstRt = (UnityEngine.Object)rt.GetValue(CaptureCam.Instance);
+        Texture first = photo.mainTexture;
+        Game.CaptureScreen(photo);
+        Play("wait 1.7");
+        Assert.True(firstRt == null && first == null);
+        Assert.True(photo.mainTexture != null && (UnityEngine.Object)rt.GetValue(CaptureCam.Instance) != null);
     }
 }

@@ -164,6 +164,8 @@ namespace UnityEngine
                     c.gameObject.components.Remove(c);
                     Forget(c);
                 }
+                // An asset such as a texture is simply gone.
+                else if (c == null && !ReferenceEquals(obj, null)) obj.destroyed = true;
                 return;
             }
             doomed.Add(new KeyValuePair<GameObject, double>(go, time + delay));
