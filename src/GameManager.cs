@@ -276,8 +276,8 @@ public class GameManager : MonoBehaviour
         {
             foreach (string item in characters.Split(';'))
             {
-                string[] stellarData = item.Split(',');
-                characterData[stellarData[0]] = stellarData[1];
+                string[] charData = item.Split(',');
+                characterData[charData[0]] = charData[1];
             }
         }
 
