@@ -65,7 +65,7 @@ public class CharacterPanel : MonoBehaviour
         characterAnchor.localPosition = new Vector3(0, -0.2f, -0.8f);
         for (int i = 0; i < playerPrefabs.Count; i++)
         {
-            Character tmp = Instantiate(playerPrefabs[i]) as Character;
+            Character tmp = Instantiate(playerPrefabs[i]);
             tmp.transform.parent = characterAnchor;
             // Characters sit at +i*charGap inside the anchor, and points holds the matching anchor
             // position -i*charGap, so moving the anchor to points[i] brings character i to x = 0

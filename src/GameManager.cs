@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
         {
             Destroy(mPlayer.gameObject);
         }
-        mPlayer = (ShipController)Instantiate(characterPrefabs[mCurrentCharId]);
+        mPlayer = Instantiate(characterPrefabs[mCurrentCharId]);
         mPlayer.transform.parent = this.transform;
         mPlayer.transform.position = Vector3.zero + new Vector3(-1.8f, 0, -10);
         mPlayer.gameObject.GetComponent<AudioSource>().enabled = false;
