@@ -201,14 +201,9 @@ public class PrizePanel : MonoBehaviour
             GameManager.mCurrentCharId = randCharacterId;
             GameManager.Instance.SaveData();
             randCharacter = false;
-            gameObject.SetActive(false);
-            GameManager.Instance.endPanel.Show();
         }
-        else
-        {
-            gameObject.SetActive(false);
-            GameManager.Instance.endPanel.Show();
-        }
+        gameObject.SetActive(false);
+        GameManager.Instance.endPanel.Show();
     }
 
     private void ShareButton()
